@@ -154,7 +154,7 @@ namespace Agilent.Infiniium.AppFW.Remote
 			}
 			else if (parameterType == typeof(int[]))
 			{
-				string[] parameterParts = parameter.ToString().Split(',');
+				string[] parameterParts = parameter.ToString().Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 				int[] parameterValues = new int[parameterParts.Length];
 				for (int j = 0; j < parameterParts.Length; j++)
 				{

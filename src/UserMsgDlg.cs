@@ -136,7 +136,7 @@ namespace Agilent.Infiniium.AppFW.Remote
         {
             // The caption is measured in the system caption font; a caption 180 px wide gives a
             // minimum form width of 200, leaving room for the title-bar frame.
-            TextDimensions dims = mGetTextDimensions(Args.Caption, CreateGraphics(), mGetCaptionFont());
+            TextDimensions dims = mGetTextDimensions(Args.Caption, CreateGraphics(), mGetCaptionFont() ?? SystemFonts.CaptionFont);
             
             MinimumSize = new Size(dims.Width + 20, Height);
             // The width is set to exactly the new minimum while the height is kept; later steps
