@@ -321,6 +321,7 @@ namespace Agilent.Infiniium.AppFW.Remote.Advanced
 						mRemoteAte.TestListChangedEvent -= new EventHandler<TestListChangedEventArgs>(OnTestListChanged);
 						mRemoteAte.RunStoppingEvent -= new EventHandler<RemoteAteEventArgs>(OnRunStopping);
 						mRemoteAte.ValidateClientsEvent -= new EventHandler<RemoteAteEventArgs>(OnValidateClients);
+						mRemoteAte.ClosingEvent -= new EventHandler<RemoteAteEventArgs>(OnAppClosing);
 						
 						// Clean up the DataInputDlg, if needed
 						if (mDataInputDlg != null) mDataInputDlg.Dispose();
