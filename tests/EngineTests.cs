@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Threading;
@@ -247,6 +248,32 @@ namespace AppFW.Remote.Tests
             public void OnValidateClients(object sender, RemoteAteEventArgs e)
             {
                 Client = e.MessageFromClient;
+            }
+        }
+
+        [Fact]
+        public void TheApplicationsAccessorMakesItsEventSink()
+        {
+            string accessorFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "accessor");
+            using (AteEventSink sink = RemoteAteUtilities.CreateAteEventSink(mAte, null, "127.0.0.1", accessorFolder))
+            {
+                Assert.Equal("AppAccessor.StandInAppEventSink", sink.AppEventSink.GetType().FullName);
+
+                sink.RedirectMessagesToClient = true;
+
+                Assert.True(sink.AppEventSink.RedirectMessagesToClient);
+            }
+        }
+
+        [Fact]
+        public void AFolderWithoutAnAccessorGivesNoApplicationSink()
+        {
+            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            File.Copy(typeof(IRemoteAte).Assembly.Location, Path.Combine(folder, "AppFW.Remote.dll"));
+
+            using (AteEventSink sink = RemoteAteUtilities.CreateAteEventSink(mAte, null, "127.0.0.1", folder))
+            {
+                Assert.Null(sink.AppEventSink);
             }
         }
 

@@ -1,7 +1,7 @@
 /*
  * Stand-in for the remote test engine (the test application that runs on an instrument and
  * commands it), which can't be had here. A plain console program: it publishes one IRemoteAte
- * object as "ATERM" on a TCP channel on port 9944, bound to the loopback address given as its
+ * object as "ATERM", and its application object as "APPRM", on a TCP channel on port 9944, bound to the loopback address given as its
  * first argument (default 127.0.0.1), and runs until a client calls Exit.
  */
 using System;
@@ -41,6 +41,7 @@ namespace RemoteAte
 
             StandInEngine engine = new StandInEngine();
             RemotingServices.Marshal(engine, "ATERM");
+            RemotingServices.Marshal(new StandInApp(), "APPRM");
             return engine;
         }
     }
