@@ -134,14 +134,20 @@ namespace AppFW.Remote.Tests
                     Press(dialog, "&OK");
                 }
             });
-            using (AteEventSink sink = RemoteAteUtilities.CreateAteEventSink(mAte, owner, "127.0.0.1"))
+            try
             {
-                sink.RedirectMessagesToClient = true;
-                mAte.SelectedTests = new[] { 2 };
+                using (AteEventSink sink = RemoteAteUtilities.CreateAteEventSink(mAte, owner, "127.0.0.1"))
+                {
+                    sink.RedirectMessagesToClient = true;
+                    mAte.SelectedTests = new[] { 2 };
 
-                mAte.Run();
+                    mAte.Run();
+                }
             }
-            owner.Invoke(new Action(owner.Close));
+            finally
+            {
+                owner.Invoke(new Action(owner.Close));
+            }
 
             Assert.Equal("SN-5", mAte.GetResults().WorstResults.Single().ExtraData.Single().Value);
             Assert.NotEqual(Thread.CurrentThread.ManagedThreadId, ownerThread);
@@ -156,16 +162,28 @@ namespace AppFW.Remote.Tests
                 prompt = (DataInputDlg)dialog;
                 new Thread(() => mAte.Stop()).Start();
             });
-            using (AteEventSink sink = RemoteAteUtilities.CreateAteEventSink(mAte, owner, "127.0.0.1"))
+            try
             {
-                sink.RedirectMessagesToClient = true;
-                mAte.SelectedTests = new[] { 1 };
-                Thread run = new Thread(() => mAte.Run()) { IsBackground = true };
-                run.Start();
+                using (AteEventSink sink = RemoteAteUtilities.CreateAteEventSink(mAte, owner, "127.0.0.1"))
+                {
+                    sink.RedirectMessagesToClient = true;
+                    mAte.SelectedTests = new[] { 1 };
+                    Thread run = new Thread(() => mAte.Run()) { IsBackground = true };
+                    run.Start();
+                    bool stopped = run.Join(10000);
+                    if (!stopped)
+                    {
+                        prompt.Invoke(new Action(prompt.Close));
+                        run.Join();
+                    }
 
-                Assert.True(run.Join(10000));
+                    Assert.True(stopped);
+                }
             }
-            owner.Invoke(new Action(owner.Close));
+            finally
+            {
+                owner.Invoke(new Action(owner.Close));
+            }
 
             Assert.Equal(DialogResult.Cancel, prompt.DialogResult);
             Assert.Equal(string.Empty, prompt.Data);
@@ -189,7 +207,7 @@ namespace AppFW.Remote.Tests
         [Fact]
         public void APingGetsNoAnswerOnceTheEngineHasGone()
         {
-            Process other = Process.Start("mono", "RemoteAte.exe 127.0.0.2");
+            Process other = Process.Start("mono", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RemoteAte.exe") + " 127.0.0.2");
             IRemoteAte gone = RemoteAteUtilities.GetRemoteAte("127.0.0.2");
             for (int i = 0; i < 50 && Record.Exception(() => gone.Ping()) != null; i++) Thread.Sleep(100);
             AteEventSink sink = new AteEventSink(gone, null, "127.0.0.2");

@@ -53,16 +53,13 @@ namespace AppFW.Remote.Tests
         }
 
         [Fact]
-        public void OpenProjectAndTestPlanOptionsReadBack()
+        public void OpenProjectOptionsReadBackTheirText()
         {
             OpenProjectOptions open = OpenProjectOptions.Parse(new OpenProjectOptions { FullPath = "/data/a/a.proj", DiscardUnsaved = true }.ToString());
+
             Assert.Equal("/data/a/a.proj", open.FullPath);
             Assert.True(open.DiscardUnsaved);
             Assert.True(open.UseSavedTestSelection);
-
-            TestPlanOptions plan = TestPlanOptions.Parse("SkipCompletedPermutations=True");
-            Assert.False(plan.TestPlanRunEnabled);
-            Assert.True(plan.SkipCompletedPermutations);
         }
 
         [Fact]

@@ -186,7 +186,8 @@ namespace RemoteAte
 
         /// <summary>
         /// Shows a prompt to the subscribers, or holds it back where the settings say so; returns
-        /// the answer, or null where it was Cancel or the run was stopped.
+        /// the answer handed back through ReceiveRemoteResponse (the prompt itself where nobody
+        /// subscribes), or null where there was none, it was Cancel or the run was stopped.
         /// </summary>
         MessageEventArgs Ask(MessageEventArgs prompt)
         {
@@ -197,10 +198,14 @@ namespace RemoteAte
                 prompt.Data = prompt.Data ?? string.Empty;
                 return prompt;
             }
+            if (MessageEvent == null)
+            {
+                return prompt;
+            }
             mAnswer = null;
-            Raise(MessageEvent, prompt);
-            MessageEventArgs answer = mAnswer ?? prompt;
-            return answer.Response == DialogResult.Cancel || mStopRequested ? null : answer;
+            MessageEvent(this, prompt);
+            MessageEventArgs answer = mAnswer;
+            return answer == null || answer.Response == DialogResult.Cancel || mStopRequested ? null : answer;
         }
 
         static MeasurementResult Measure(TestInfo test, long trial, string serialNumber)
