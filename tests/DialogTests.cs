@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using Agilent.Infiniium.AppFW.Remote;
@@ -17,10 +18,28 @@ namespace AppFW.Remote.Tests
             return parent.Controls.Cast<Control>().Single(c => c.Text == text);
         }
 
-        static DialogResult Show(UserMsgDlg dlg, Action<UserMsgDlg> whenShown)
+        /// <summary>
+        /// Shows the dialog and acts on it once it is up; a failure there closes it and is
+        /// rethrown here.
+        /// </summary>
+        static DialogResult Show<T>(T dlg, Action<T> whenShown) where T : Form
         {
-            dlg.Shown += (s, e) => dlg.BeginInvoke(new Action(() => whenShown(dlg)));
-            return dlg.ShowDialog();
+            ExceptionDispatchInfo failure = null;
+            dlg.Shown += (s, e) => dlg.BeginInvoke(new Action(() =>
+            {
+                try
+                {
+                    whenShown(dlg);
+                }
+                catch (Exception x)
+                {
+                    failure = ExceptionDispatchInfo.Capture(x);
+                    dlg.Close();
+                }
+            }));
+            DialogResult result = dlg.ShowDialog();
+            failure?.Throw();
+            return result;
         }
 
         [Theory]
@@ -115,39 +134,29 @@ namespace AppFW.Remote.Tests
             DataInputDlg dlg = new DataInputDlg();
             dlg.Caption = "Serial number";
             dlg.Instructions = "Enter the serial number.";
-            dlg.Shown += (s, e) => dlg.BeginInvoke(new Action(() => whenShown(dlg)));
-            result = dlg.ShowDialog();
+            result = Show(dlg, whenShown);
             return dlg;
         }
 
         [Fact]
-        public void ADataPromptGivesBackTheTypedTextOnOk()
+        public void ADataPromptGivesBackTheTypedTextOnOkAndOnEnter()
         {
-            DialogResult result;
-            DataInputDlg dlg = ShowInput(d =>
+            Action<DataInputDlg> pressOk = d => ((Button)Find(d, "OK")).PerformClick();
+            Action<DataInputDlg> pressEnter = d => typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(d.Controls.OfType<TextBox>().Single(), new object[] { new KeyPressEventArgs('\r') });
+            foreach (Action<DataInputDlg> answer in new[] { pressOk, pressEnter })
             {
-                Assert.Equal("Serial number", d.Text);
-                d.Controls.OfType<TextBox>().Single().Text = "SN42";
-                ((Button)Find(d, "OK")).PerformClick();
-            }, out result);
+                DialogResult result;
+                DataInputDlg dlg = ShowInput(d =>
+                {
+                    Assert.Equal("Serial number", d.Text);
+                    d.Controls.OfType<TextBox>().Single().Text = "SN42";
+                    answer(d);
+                }, out result);
 
-            Assert.Equal(DialogResult.OK, result);
-            Assert.Equal("SN42", dlg.Data);
-        }
-
-        [Fact]
-        public void ADataPromptTakesEnterAsOk()
-        {
-            DialogResult result;
-            DataInputDlg dlg = ShowInput(d =>
-            {
-                TextBox input = d.Controls.OfType<TextBox>().Single();
-                input.Text = "SN7";
-                typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(input, new object[] { new KeyPressEventArgs('\r') });
-            }, out result);
-
-            Assert.Equal(DialogResult.OK, result);
-            Assert.Equal("SN7", dlg.Data);
+                Assert.Equal(DialogResult.OK, result);
+                Assert.Equal("SN42", dlg.Data);
+            }
         }
 
         [Fact]
