@@ -35,7 +35,7 @@ namespace RemoteAte
             new ConfigInfo("Run", "ProbeAttenuation", new ReadOnlyCollection<string>(new[] { "1", "10" }), "Probe attenuation", "Attenuation of the probe", false, true),
             new ConfigInfo("Run", "Averaging", new ReadOnlyCollection<string>(new[] { "Off", "On" }), "Averaging", "Average each measurement", false, true)
         };
-        readonly Dictionary<string, string> mConfigValues = new Dictionary<string, string> { { "ProbeAttenuation", "1" }, { "Averaging", "Off" } };
+        readonly Dictionary<string, string> mConfigValues;
         readonly List<MeasurementResult> mResults = new List<MeasurementResult>();
         readonly List<MessageEventArgs> mSuppressed = new List<MessageEventArgs>();
         int[] mSelectedTests = new int[0];
@@ -46,6 +46,12 @@ namespace RemoteAte
         volatile bool mStopRequested;
 
         public readonly ManualResetEvent Closed = new ManualResetEvent(false);
+
+        public StandInEngine()
+        {
+            // Each config variable starts at its first value.
+            mConfigValues = mConfigs.ToDictionary(c => c.Variable, c => c.Values[0]);
+        }
 
         public override object InitializeLifetimeService()
         {
@@ -146,6 +152,7 @@ namespace RemoteAte
                     throw new TestNotAvailableException("Test " + id + " is not available.");
                 }
             }
+            TestInfo[] tests = selected.Select(id => mTests.First(t => t.ID == id)).ToArray();
 
             mRunning = true;
             mStopRequested = false;
@@ -161,20 +168,20 @@ namespace RemoteAte
                 {
                     return;
                 }
-                foreach (int id in selected)
+                foreach (TestInfo test in tests)
                 {
-                    MessageEventArgs connect = new MessageEventArgs { Caption = "Connect", Message = "Connect the probe for test " + id + " (" + mTests.First(t => t.ID == id).Name + ").", Buttons = MessageBoxButtons.OKCancel, Icon = MessageBoxIcon.Information, Url = "help/test" + id + ".htm" };
+                    MessageEventArgs connect = new MessageEventArgs { Caption = "Connect", Message = "Connect the probe for test " + test.ID + " (" + test.Name + ").", Buttons = MessageBoxButtons.OKCancel, Icon = MessageBoxIcon.Information, Url = "help/test" + test.ID + ".htm" };
                     if (Ask(connect) == null)
                     {
                         return;
                     }
                 }
                 long trials = StopMode.Event == StopCondition.EventType.RunForever ? 1 : StopMode.Count;
-                foreach (int id in selected)
+                foreach (TestInfo test in tests)
                 {
                     for (long trial = 1; trial <= trials; trial++)
                     {
-                        mResults.Add(Measure(mTests.First(t => t.ID == id), trial, serial.Data));
+                        mResults.Add(Measure(test, trial, serial.Data));
                     }
                 }
             }
