@@ -200,7 +200,9 @@ namespace Agilent.Infiniium.AppFW.Remote
 			{
 				if (string.IsNullOrEmpty(action.Trim()))
 					continue;
-				string[] propertyValue = action.Split('=');
+				string[] propertyValue = action.Split(new char[] { '=' }, 2);
+				if (propertyValue.Length < 2)
+					throw new ArgumentException(action + " is not a \"PropertyName = Value\" assignment.");
 				object[] args = new object[1];
 				bool actionProcessed = false;
 				foreach (PropertyInfo info in objectToModify.GetType().GetProperties())

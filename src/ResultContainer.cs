@@ -17,7 +17,7 @@ namespace Agilent.Infiniium.AppFW.Remote
             get { return mWorstResults; }
         }
         [Browsable(false)]
-        public MeasurementResult[] mWorstResults;
+        public MeasurementResult[] mWorstResults = new MeasurementResult[0];
 
         /// <summary>
         /// Complete set of XML resutls

@@ -136,7 +136,9 @@ namespace Agilent.Infiniium.AppFW.Remote
         {
             // The caption is measured in the system caption font; a caption 180 px wide gives a
             // minimum form width of 200, leaving room for the title-bar frame.
-            TextDimensions dims = mGetTextDimensions(Args.Caption, CreateGraphics(), mGetCaptionFont() ?? SystemFonts.CaptionFont);
+            Graphics graphics = CreateGraphics();
+            TextDimensions dims = mGetTextDimensions(Args.Caption, graphics, mGetCaptionFont() ?? SystemFonts.CaptionFont);
+            graphics.Dispose();
             
             MinimumSize = new Size(dims.Width + 20, Height);
             // The width is set to exactly the new minimum while the height is kept; later steps
@@ -349,6 +351,7 @@ namespace Agilent.Infiniium.AppFW.Remote
 
             int totalHeight = 0;
             int maxWidth = 0;
+            Graphics graphics = txtMessage.CreateGraphics();
 
             for (int i = 0; i < theLines.Length; i++) {
                 // Removes carriage returns and trailing whitespace; leading spaces stay, so
@@ -363,7 +366,7 @@ namespace Agilent.Infiniium.AppFW.Remote
 
                 // Blank lines are measured as "X", so they still add one line's height to the
                 // total.
-                TextDimensions dims = mGetTextDimensions(theLines[i], txtMessage.CreateGraphics(), txtMessage.Font);
+                TextDimensions dims = mGetTextDimensions(theLines[i], graphics, txtMessage.Font);
                 totalHeight += dims.Height;
                 if (dims.Width > maxWidth) {
                     maxWidth = dims.Width;                
@@ -375,6 +378,7 @@ namespace Agilent.Infiniium.AppFW.Remote
                 }
 
             }
+            graphics.Dispose();
 
             StringBuilder textBoxString = new StringBuilder();
 
@@ -506,6 +510,8 @@ namespace Agilent.Infiniium.AppFW.Remote
             Region[] stringRegions = graphics.MeasureCharacterRanges(text, font, rect, stringFormat);
             
             rect = stringRegions[0].GetBounds(graphics);
+            stringRegions[0].Dispose();
+            stringFormat.Dispose();
             
             return new TextDimensions((int)(rect.Bottom + 1), (int)(rect.Right + 1));
            
@@ -765,7 +771,8 @@ namespace Agilent.Infiniium.AppFW.Remote
         private string mCaption;
         private string mInstructions;
         /// <summary>
-        /// Filled from the text box by the FormClosing handler each time the form closes.
+        /// Filled from the text box by the FormClosing handler each time the form closes; empty
+        /// when it closes cancelled.
         /// </summary>
         private string mData;
 
@@ -839,7 +846,7 @@ namespace Agilent.Infiniium.AppFW.Remote
 
         private void RemoteInputDlg_FormClosing(object sender, FormClosingEventArgs e)
         {
-            mData = txtUserData.Text;           
+            mData = DialogResult == DialogResult.Cancel ? string.Empty : txtUserData.Text;
         }
 
         private void btnOK_Click(object sender, EventArgs e)

@@ -228,14 +228,18 @@ namespace AppFW.Remote.Tests
             {
                 TestInfo[] tests = null;
                 string closing = null;
+                int calls = 0;
                 sink.TestListChangedEvent += (s, e) => tests = e.AvailableTestIds;
                 sink.AppClosingEvent += (s, e) => closing = e.MessageFromServer;
+                sink.TestListChangedEvent += (s, e) => calls++;
+                sink.AppClosingEvent += (s, e) => calls++;
 
                 mAte.DebugMode = !mAte.DebugMode;
                 mAte.Exit(false, false);
 
                 Assert.Equal(new[] { 1, 2, 3 }, tests.Select(t => t.ID));
                 Assert.Equal("Stand-in ATE is closing.", closing);
+                Assert.Equal(2, calls);
             }
         }
 
@@ -288,6 +292,7 @@ namespace AppFW.Remote.Tests
         {
             string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
             File.Copy(typeof(IRemoteAte).Assembly.Location, Path.Combine(folder, "AppFW.Remote.dll"));
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "libShell32.so"), Path.Combine(folder, "Native.dll"));
 
             using (AteEventSink sink = RemoteAteUtilities.CreateAteEventSink(mAte, null, "127.0.0.1", folder))
             {

@@ -48,26 +48,26 @@ namespace Agilent.Infiniium.AppFW.Remote.Advanced
 
 		public event EventHandler<MessageEventArgs> SimpleMessageEvent
 		{
-			add { SimpleMessageHandler = value; }
-			remove{ SimpleMessageHandler = null;}
+			add { SimpleMessageHandler = mSimpleMessageHandler + value; }
+			remove{ SimpleMessageHandler = mSimpleMessageHandler - value;}
 		}
 
 		public event EventHandler<MessageEventArgs> DataInputMessageEvent
 		{
-			add { DataInputMessageHandler = value; }
-			remove{ DataInputMessageHandler = null;}
+			add { DataInputMessageHandler = mDataInputMessageHandler + value; }
+			remove{ DataInputMessageHandler = mDataInputMessageHandler - value;}
 		}
 
 		public event EventHandler<TestListChangedEventArgs> TestListChangedEvent
 		{
-			add { TestListChangedHandler = value; }
-			remove{ TestListChangedHandler = null;}
+			add { TestListChangedHandler = mTestListChangedHandler + value; }
+			remove{ TestListChangedHandler = mTestListChangedHandler - value;}
 		}
 
 		public event EventHandler<RemoteAteEventArgs> AppClosingEvent
 		{
-			add{ AppClosingHandler = value; }
-			remove{ AppClosingHandler = null;}
+			add{ AppClosingHandler = mAppClosing + value; }
+			remove{ AppClosingHandler = mAppClosing - value;}
 		}
 
 		public AteEventSink(IRemoteAte remoteAte, Form owner, string ipAddress)
@@ -134,6 +134,7 @@ namespace Agilent.Infiniium.AppFW.Remote.Advanced
 				else
 					userMsgDlg.Args.Message = "Server not found.";
 				userMsgDlg.ShowDialog();
+				userMsgDlg.Dispose();
 			}
 			return remoteMsg;
 		}
@@ -230,9 +231,10 @@ namespace Agilent.Infiniium.AppFW.Remote.Advanced
 		public void OnRunStopping(Object sender, RemoteAteEventArgs e)
 		{
 			// Cancel out any data input dialog
-			if (mDataInputDlg != null)
+			DataInputDlg dataInputDlg = mDataInputDlg;
+			if (dataInputDlg != null)
 			{
-				mDataInputDlg.Cancel();
+				dataInputDlg.Cancel();
 			}
 		}
 
@@ -250,12 +252,13 @@ namespace Agilent.Infiniium.AppFW.Remote.Advanced
 			get { return mAppClosing; }
 			set
 			{
+				bool subscribed = mAppClosing != null;
 				mAppClosing = value;
 				if (mAppClosing == null)
 				{
 					mRemoteAte.ClosingEvent -= new EventHandler<RemoteAteEventArgs>(OnAppClosing);
 				}
-				else
+				else if (!subscribed)
 				{
 					mRemoteAte.ClosingEvent += new EventHandler<RemoteAteEventArgs>(OnAppClosing);
 				}
@@ -293,12 +296,13 @@ namespace Agilent.Infiniium.AppFW.Remote.Advanced
 			get { return mTestListChangedHandler; }
 			set
 			{
+				bool subscribed = mTestListChangedHandler != null;
 				mTestListChangedHandler = value;
 				if ( mTestListChangedHandler == null )
 				{
 					mRemoteAte.TestListChangedEvent -= new EventHandler<TestListChangedEventArgs>( OnTestListChanged );
 				}
-				else
+				else if ( !subscribed )
 				{
 					mRemoteAte.TestListChangedEvent += new EventHandler<TestListChangedEventArgs>( OnTestListChanged );
 				}
@@ -322,16 +326,18 @@ namespace Agilent.Infiniium.AppFW.Remote.Advanced
 						mRemoteAte.RunStoppingEvent -= new EventHandler<RemoteAteEventArgs>(OnRunStopping);
 						mRemoteAte.ValidateClientsEvent -= new EventHandler<RemoteAteEventArgs>(OnValidateClients);
 						mRemoteAte.ClosingEvent -= new EventHandler<RemoteAteEventArgs>(OnAppClosing);
-						
+					}
+					catch
+					{
+						throw new TestEngineNotFoundException();
+					}
+					finally
+					{
 						// Clean up the DataInputDlg, if needed
 						if (mDataInputDlg != null) mDataInputDlg.Dispose();
 
 						// Dispose the AppEventSink, if needed
 						if (AppEventSink != null) AppEventSink.Dispose();
-					}
-					catch
-					{
-						throw new TestEngineNotFoundException();
 					}
 				}
 			}
@@ -351,6 +357,7 @@ namespace Agilent.Infiniium.AppFW.Remote.Advanced
 				mDataInputDlg.Instructions = e.Message;
 				e.Response = mDataInputDlg.ShowDialog(mOwner);
 				e.Data = mDataInputDlg.Data;
+				mDataInputDlg.Dispose();
 				mDataInputDlg = null;
 			}
 			else
@@ -373,6 +380,7 @@ namespace Agilent.Infiniium.AppFW.Remote.Advanced
 				dlg.Args = e;
 				dlg.Owner = mOwner;
 				e.Response = dlg.ShowDialog();
+				dlg.Dispose();
 			}
 			else
 				SimpleMessageHandler(this, e);
@@ -394,7 +402,15 @@ namespace Agilent.Infiniium.AppFW.Remote.Advanced
 
 			foreach (string filename in candidateFiles)
 			{
-				candidateAssemblyToLoad = Assembly.LoadFrom(filename);
+				try
+				{
+					candidateAssemblyToLoad = Assembly.LoadFrom(filename);
+				}
+				catch (BadImageFormatException)
+				{
+					// Not a managed assembly, such as a native DLL of the application
+					continue;
+				}
 				foreach (Type testType in candidateAssemblyToLoad.GetExportedTypes())
 					foreach (Type testInterface in testType.GetInterfaces())
 						// Check each type's interfaces to see if it implements the one we're looking for
