@@ -25,7 +25,7 @@ namespace Agilent.Infiniium.AppFW.Remote
             {
                 if (value.EndsWith(ProjectFileExtension))
                 {
-                    value = value.Substring(0, value.Length - 5);
+                    value = value.Substring(0, value.Length - ProjectFileExtension.Length);
                 }
                 mName = value;
             }
