@@ -28,7 +28,7 @@ namespace Agilent.Infiniium.AppFW.Remote
 			public byte lfQuality;
 			public byte lfPitchAndFamily;
 			[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)] 
-			public string lfFaceSize;
+			public string lfFaceName;
 		}
 
 		[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
