@@ -837,14 +837,14 @@ namespace Agilent.Infiniium.AppFW.Remote
         /// Copies Caption and Instructions at load time, so they must be set before showing; focus
         /// goes to the input box so typing starts there.
         /// </summary>
-        private void RemoteInputDlg_Load(object sender, EventArgs e)
+        private void DataInputDlg_Load(object sender, EventArgs e)
         {        
             Text = Caption;
             lblInstructions.Text = Instructions;
             txtUserData.Select();
         }
 
-        private void RemoteInputDlg_FormClosing(object sender, FormClosingEventArgs e)
+        private void DataInputDlg_FormClosing(object sender, FormClosingEventArgs e)
         {
             mData = DialogResult == DialogResult.Cancel ? string.Empty : txtUserData.Text;
         }
@@ -935,8 +935,8 @@ namespace Agilent.Infiniium.AppFW.Remote
             this.Controls.Add(this.lblInstructions);
             this.Name = "DataInputDlg";
             this.Text = "User Input Required";
-            this.FormClosing += new FormClosingEventHandler(this.RemoteInputDlg_FormClosing);
-            this.Load += new EventHandler(this.RemoteInputDlg_Load);
+            this.FormClosing += new FormClosingEventHandler(this.DataInputDlg_FormClosing);
+            this.Load += new EventHandler(this.DataInputDlg_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
         }
