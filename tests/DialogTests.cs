@@ -13,9 +13,9 @@ namespace AppFW.Remote.Tests
 {
     public class DialogTests
     {
-        internal static Control Find(Control parent, string text)
+        internal static void Press(Form dialog, string button)
         {
-            return parent.Controls.Cast<Control>().Single(c => c.Text == text);
+            dialog.Controls.OfType<Button>().Single(b => b.Text == button).PerformClick();
         }
 
         /// <summary>
@@ -62,7 +62,7 @@ namespace AppFW.Remote.Tests
             {
                 shown = string.Join(" ", d.Controls.OfType<Button>().Where(b => b.Visible).OrderBy(b => b.Left).Select(b => b.Text));
                 Assert.Equal(UserMsgDlg.EDlgStatus.Open, d.DlgStatus);
-                ((Button)Find(d, "&" + pressed)).PerformClick();
+                Press(d, "&" + pressed);
             });
 
             Assert.Equal(labels, shown);
@@ -108,7 +108,7 @@ namespace AppFW.Remote.Tests
                 browser = ((Process)typeof(UserMsgDlg).GetField("mWebBrowser", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(d)).Id;
                 for (int i = 0; i < 50 && !File.ReadAllText(log).Contains("test1"); i++) Thread.Sleep(100);
                 Assert.True(Running(browser));
-                ((Button)Find(d, "&OK")).PerformClick();
+                Press(d, "&OK");
             });
 
             Assert.Contains("A web browser has been opened", dlg.Controls.OfType<TextBox>().Single().Text);
@@ -141,7 +141,7 @@ namespace AppFW.Remote.Tests
         [Fact]
         public void ADataPromptGivesBackTheTypedTextOnOkAndOnEnter()
         {
-            Action<DataInputDlg> pressOk = d => ((Button)Find(d, "OK")).PerformClick();
+            Action<DataInputDlg> pressOk = d => Press(d, "OK");
             Action<DataInputDlg> pressEnter = d => typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(d.Controls.OfType<TextBox>().Single(), new object[] { new KeyPressEventArgs('\r') });
             foreach (Action<DataInputDlg> answer in new[] { pressOk, pressEnter })

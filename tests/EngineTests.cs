@@ -67,11 +67,6 @@ namespace AppFW.Remote.Tests
             return owner;
         }
 
-        static void Press(Form dialog, string button)
-        {
-            ((Button)DialogTests.Find(dialog, button)).PerformClick();
-        }
-
         [Fact]
         public void ACallerConnectsAndReadsBackASetting()
         {
@@ -127,11 +122,11 @@ namespace AppFW.Remote.Tests
                 if (dialog is DataInputDlg)
                 {
                     dialog.Controls.OfType<TextBox>().Single().Text = "SN-5";
-                    Press(dialog, "OK");
+                    DialogTests.Press(dialog, "OK");
                 }
                 else
                 {
-                    Press(dialog, "&OK");
+                    DialogTests.Press(dialog, "&OK");
                 }
             });
             try
@@ -196,7 +191,7 @@ namespace AppFW.Remote.Tests
             using (AteEventSink sink = new AteEventSink(mAte, null, "127.0.0.1"))
             {
                 string shown = null;
-                using (AnswerEach(dialog => { shown = dialog.Controls.OfType<TextBox>().Single().Text; Press(dialog, "&OK"); }))
+                using (AnswerEach(dialog => { shown = dialog.Controls.OfType<TextBox>().Single().Text; DialogTests.Press(dialog, "&OK"); }))
                 {
                     Assert.True(sink.PingServer(true));
                 }
@@ -214,7 +209,7 @@ namespace AppFW.Remote.Tests
             gone.Exit(true, false);
             other.WaitForExit(10000);
             string shown = null;
-            using (AnswerEach(dialog => { shown = dialog.Controls.OfType<TextBox>().Single().Text; Press(dialog, "&OK"); }))
+            using (AnswerEach(dialog => { shown = dialog.Controls.OfType<TextBox>().Single().Text; DialogTests.Press(dialog, "&OK"); }))
             {
                 Assert.False(sink.PingServer(true));
             }
